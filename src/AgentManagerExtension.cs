@@ -169,7 +169,7 @@ namespace ASETool
                             }
 
                             break;
-                        case LoadActorType.LoadFromResource:
+                        case LoadActorType.New:
                             {
                                 // Resources.Load returns null for a bad path, and Instantiate then
                                 // throws rather than leaving the object null.

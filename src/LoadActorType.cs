@@ -1,7 +1,4 @@
 using UnityEngine;
-using UnityEngine.Assertions;
-using Tomato.FSM;
-using Tomato.HierarchicalFSM;
 using AgentSystem;
 
 namespace ASETool
