@@ -72,6 +72,7 @@ namespace ASETool
             AgentSystem.AgentSystem.singleton.cb_BindGameObjectByobj = new AgentSystem.AgentSystem.delBingGameObject(BindAgentGameObjectByGO);
             AgentSystem.AgentSystem.singleton.cb_GetGameobjectByTag = new AgentSystem.AgentSystem.delGetGameObject(GetAgentGameObjectByGuid);
             AgentSystem.AgentSystem.singleton.cb_GetGameObject = new AgentSystem.AgentSystem.delGetGameObject(GetAgentGameObjectByName);
+            AgentSystem.AgentSystem.singleton.cb_InstanceAgentObj = new AgentSystem.AgentSystem.delInstanceAgentObj(InstanceAgentObj);
         }
 
         static void BindAgentGameObjectByGO(Agent agent, GameObject obj)

@@ -22,12 +22,12 @@ namespace UnityEngine
             {
                 return;
             }
-            obj.m_Destroyed = true;
             var tGameObject = obj as GameObject;
             if (tGameObject != null)
             {
                 tGameObject.LeaveScene();
             }
+            obj.m_Destroyed = true;
         }
 
         public static GameObject Instantiate(GameObject original)
