@@ -86,7 +86,7 @@ namespace ASETool
                 {
                     // The arguments must match the method's parameters in count and type, or
                     // DynamicInvoke throws.
-                    return tAccessor.caller.Call(args);
+                    return tAccessor.caller.Call(this, args);
                 }
             }
 

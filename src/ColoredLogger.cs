@@ -23,11 +23,9 @@ namespace ASETool
 			}
 		}
 
-		/// <summary>
-		/// This body is empty, so debug-level messages are never written.
-		/// </summary>
 		public static void LogDebug(Color color, string format, params object[] args)
 		{
+			LogInfo(color, format, args);
 		}
 
 		public static void LogWarning(Color color, string format, params object[] args)

@@ -107,11 +107,9 @@ namespace ASETool
                 return null;
             }
 
-            // The setter factory tests CanRead, not CanWrite, so a write-only property gets no
-            // setter here.
-            if (!propertyInfo.CanRead)
+            if (!propertyInfo.CanWrite)
             {
-                Debug.Log("属性不支持读操作。");
+                Debug.Log("属性不支持写操作。");
                 return null;
             }
 

@@ -48,8 +48,8 @@ namespace ASETool
                 KVCAttribute tKvcAttribute = System.Attribute.GetCustomAttribute(item, typeof(KVCAttribute)) as KVCAttribute;
                 if (tKvcAttribute != null && tKvcAttribute.GetKvcType() == KVCAttribute.KVCType.Method)
                 {//Method 解析
-                    // The caller is bound to this instance, yet the map is cached per type, so
-                    // every later instance calls into the first one.
+                    // The map is cached per type, so the caller is bound to this instance only
+                    // until Call rebinds it to the instance called on.
                     MethodCaller tMethodCaller = MethodCaller.Create(obj, item);
                     if (tMethodCaller != null)
                     {

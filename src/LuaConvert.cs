@@ -28,8 +28,9 @@ namespace ASETool
             // guaranteed to be key order.
             foreach(var ele in collectVal)
             {
-                // An element of another type becomes default(T) instead of throwing; NLua numbers
-                // come through as double, so T=int gives 0 for every element.
+                // An element of another type becomes default(T) instead of throwing; Lua 5.4
+                // integers come through as long and other numbers as double, so T=int gives 0 for
+                // every element.
                 t[index] = ele is T ? (T)ele : default(T);              
                 index++;
             }
@@ -53,19 +54,19 @@ namespace ASETool
 
             try
             {
-                // Lua numbers reach C# as double, so numeric key and value types are checked
-                // against double and converted afterwards.
+                // Lua 5.4 integers reach C# as long and other numbers as double, so numeric key and
+                // value types are checked against those two and converted afterwards.
                 var isKeyNumber = IsNumberType(typeof(TKey));
                 var isValueNumber = IsNumberType(typeof(TValue));
                 foreach (var key in table.Keys)
                 {
                     if (isKeyNumber)
                     {
-                        // With TKey=int a key of 1.0 passes and becomes 1; a string key fails the
-                        // whole table.
-                        if (!(key is double))
+                        // With TKey=int a key of 1 or 1.0 passes and becomes 1; a string key fails
+                        // the whole table.
+                        if (!(key is double || key is long))
                         {
-                            Debug.LogError("LuaTable2Dictionary Error!Key's type is not double!");
+                            Debug.LogError("LuaTable2Dictionary Error!Key's type is not long or double!");
                             // Any single bad entry discards the whole result, never a partial
                             // dictionary.
                             return null;
@@ -84,9 +85,9 @@ namespace ASETool
 
                     if (isValueNumber)
                     {
-                        if (!(value is double))
+                        if (!(value is double || value is long))
                         {
-                            Debug.LogError("LuaTable2Dictionary Error!Value's type is not double!");
+                            Debug.LogError("LuaTable2Dictionary Error!Value's type is not long or double!");
                             return null;
                         }
                     }
@@ -105,15 +106,15 @@ namespace ASETool
                     {
                         // Two doubles that convert to the same integer, such as 1.2 and 1.4 as
                         // int, collide here; Add throws and the catch returns null.
-                        dict.Add(ConvertDouble2Template<TKey>((double)key), ConvertDouble2Template<TValue>((double)value));
+                        dict.Add(ConvertDouble2Template<TKey>(key), ConvertDouble2Template<TValue>(value));
                     }
                     else if (isKeyNumber)
                     {
-                        dict.Add(ConvertDouble2Template<TKey>((double)key), (TValue)value);
+                        dict.Add(ConvertDouble2Template<TKey>(key), (TValue)value);
                     }
                     else if (isValueNumber)
                     {
-                        dict.Add((TKey)key, ConvertDouble2Template<TValue>((double)value));
+                        dict.Add((TKey)key, ConvertDouble2Template<TValue>(value));
                     }
                     else
                     {
@@ -131,7 +132,7 @@ namespace ASETool
 
         /// <summary>
         /// Unlisted numeric types such as byte and decimal fall to the direct type check and fail,
-        /// because Lua gives them as double.
+        /// because Lua gives them as long or double.
         /// </summary>
         static bool IsNumberType(Type t)
         {

@@ -1,6 +1,8 @@
 using System;
 using System.Reflection;
 using System.Reflection.Emit;
+using System.Linq;
+using System.Linq.Expressions;
 using UnityEngine;
 
 namespace ASETool
@@ -47,30 +49,38 @@ namespace ASETool
                     paramsType[i] = tInfos[i - 1].ParameterType;
                 }
 
-                Type tCallType = callerTypes[tCount].MakeGenericType(paramsType);
+                // Caller<TReturn, ...> cannot take System.Void, so a void method binds to an
+                // Action of its parameters.
+                Type tCallType = methodInfo.ReturnType == typeof(void)
+                    ? Expression.GetActionType(paramsType.Skip(1).ToArray())
+                    : callerTypes[tCount].MakeGenericType(paramsType);
 
-                // The delegate is closed over obj, so each caller is tied to the instance passed
-                // to Create.
+                // The delegate is closed over obj; Call rebinds it to the instance it is called on.
                 _caller = Delegate.CreateDelegate(tCallType, obj, methodInfo);
             }
             else
             {
-                // Caller<TReturn> needs a return type; for a void method this is System.Void,
-                // which may fail to bind.
-                Type tCallType = callerTypes[0].MakeGenericType(new Type[] { methodInfo.ReturnType });
+                // Caller<TReturn> needs a return type, so a void method binds to Action.
+                Type tCallType = methodInfo.ReturnType == typeof(void)
+                    ? typeof(Action)
+                    : callerTypes[0].MakeGenericType(new Type[] { methodInfo.ReturnType });
                 _caller = Delegate.CreateDelegate(tCallType, obj, methodInfo);
             }
 
             return tResult;
         }
 
-        public System.Object Call(params System.Object[] args)
+        /// <summary>
+        /// Runs the method on target; a void method gives null.
+        /// </summary>
+        public System.Object Call(System.Object target, params System.Object[] args)
         {
             if (_caller != null)
             {
+                Delegate tCaller = _caller.Target == target ? _caller : Delegate.CreateDelegate(_caller.GetType(), target, _caller.Method);
                 // Late-bound invocation; it throws TargetParameterCountException or
                 // ArgumentException when the arguments do not fit.
-                return _caller.DynamicInvoke(args);
+                return tCaller.DynamicInvoke(args);
             }
 
             return null;
