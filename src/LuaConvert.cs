@@ -28,10 +28,10 @@ namespace ASETool
             // guaranteed to be key order.
             foreach(var ele in collectVal)
             {
-                // An element of another type becomes default(T) instead of throwing; Lua 5.4
-                // integers come through as long and other numbers as double, so T=int gives 0 for
-                // every element.
-                t[index] = ele is T ? (T)ele : default(T);              
+                // Lua 5.4 integers come through as long and other numbers as double, so a number is
+                // converted to a numeric T; an element of another type becomes default(T) instead of
+                // throwing.
+                t[index] = ele is T ? (T)ele : IsNumberType(typeof(T)) && (ele is double || ele is long) ? (T)Convert.ChangeType(ele, typeof(T)) : default(T);              
                 index++;
             }
             

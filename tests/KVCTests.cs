@@ -32,6 +32,12 @@ namespace ASETool.Tests
                 m_Last = text;
             }
 
+            [KVC("clear", KVCAttribute.KVCType.Method)]
+            public void Clear()
+            {
+                m_Last = null;
+            }
+
             [KVC("nine", KVCAttribute.KVCType.Method)]
             public int Nine(int a, int b, int c, int d, int e, int f, int g, int h, int i)
             {
@@ -62,6 +68,8 @@ namespace ASETool.Tests
 
             Assert.Null(tRecorder.Call("record", "hit"));
             Assert.Equal("hit", tRecorder.m_Last);
+            Assert.Null(tRecorder.Call("clear"));
+            Assert.Null(tRecorder.m_Last);
             tCounter.Set("label", "north");
             Assert.Equal("north", tCounter.m_Label);
             Assert.Null(tCounter.Get("label"));

@@ -17,6 +17,7 @@ namespace ASETool.Tests
             using (var tLua = new Lua())
             {
                 Assert.Equal(new[] { "x", "y" }, LuaConvert.LuaTable2Array<string>(Table(tLua, "{'x', 'y'}")));
+                Assert.Equal(new[] { 3, 1 }, LuaConvert.LuaTable2Array<int>(Table(tLua, "{3, 1.0}")));
 
                 var tByName = LuaConvert.LuaTable2Dictionary<string, int>(Table(tLua, "{a = 1, b = 2}"));
                 Assert.Equal(2, tByName["b"]);
