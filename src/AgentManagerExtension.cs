@@ -143,14 +143,14 @@ namespace ASETool
             xmldoc.Load(path);
             XmlNode xmlnode = xmldoc.SelectSingleNode("Roleconfig");
             GameObject tObjInstance = null;
-            foreach (var item in xmlnode.ChildNodes)
+            foreach (XmlElement item in xmlnode.ChildNodes)
             {
                 // A missing IsAgentReplicate attribute gives an empty string, and int.Parse
                 // throws.
-                if (((XmlElement)item).GetAttribute("type") == name && int.Parse(((XmlElement)item).GetAttribute("IsAgentReplicate")) != 0)
+                if (item.GetAttribute("type") == name && int.Parse(item.GetAttribute("IsAgentReplicate")) != 0)
                 {
-                    string tLoadtype = ((XmlElement)item).GetAttribute("LoadType");
-                    XmlElement tper = ((item as XmlNode).SelectSingleNode("RoleObjType")) as XmlElement;
+                    string tLoadtype = item.GetAttribute("LoadType");
+                    XmlElement tper = item.SelectSingleNode("RoleObjType") as XmlElement;
                     string tGoPathStr = tper.GetAttribute("path");
                     LoadActorType tactortype = (LoadActorType)int.Parse(tLoadtype);
 
