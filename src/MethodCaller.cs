@@ -28,7 +28,6 @@ namespace ASETool
 
         private bool Init(System.Object obj, MethodInfo methodInfo)
         {
-            bool tResult = true;
             ParameterInfo[] tInfos = methodInfo.GetParameters();
             if (tInfos != null && tInfos.Length > 0)
             {
@@ -67,7 +66,7 @@ namespace ASETool
                 _caller = Delegate.CreateDelegate(tCallType, obj, methodInfo);
             }
 
-            return tResult;
+            return true;
         }
 
         /// <summary>
