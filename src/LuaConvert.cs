@@ -24,6 +24,7 @@ namespace ASETool
             var collectVal = table.Values;
             var t = new T[collectVal.Count];
             int index = 0;
+            var isNumber = IsNumberType(typeof(T));
             // Elements come in the table's enumeration order, which for a Lua table is not
             // guaranteed to be key order.
             foreach(var ele in collectVal)
@@ -31,7 +32,7 @@ namespace ASETool
                 // Lua 5.4 integers come through as long and other numbers as double, so a number is
                 // converted to a numeric T; an element of another type becomes default(T) instead of
                 // throwing.
-                t[index] = ele is T ? (T)ele : IsNumberType(typeof(T)) && (ele is double || ele is long) ? (T)Convert.ChangeType(ele, typeof(T)) : default(T);              
+                t[index] = ele is T ? (T)ele : isNumber && (ele is double || ele is long) ? (T)Convert.ChangeType(ele, typeof(T)) : default(T);              
                 index++;
             }
             
